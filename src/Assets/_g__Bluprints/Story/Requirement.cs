@@ -1,0 +1,10 @@
+[System.Serializable]
+public class Requirement
+{
+    public int lv;
+
+    public bool IsSatisfiedBy(PawnS _pawnS)
+    {
+        return _pawnS.lv >= lv;
+    }
+}

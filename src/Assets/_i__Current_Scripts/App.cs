@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class App : MonoBehaviour
+{
+    public static App ins;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class MinMax
+{
+    public float min;
+    public float max;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UiMarkCtrl : MonoBehaviour
+{
+    public Actor actor;
+}
