@@ -93,6 +93,10 @@ public class StatTests : GameTest
         Assert.Equal((400f, 400f), (price.m, price.c));
         Assert.Equal((14f, 14f), (str.m, str.c));
         Assert.Equal((110f, 50f), (hp.m, hp.c));
+
+        var one = new StatS { t = StatType.Str, r = R(StatType.Str, 10, 2) };
+        one.ApplyLvAndCondition(3, 0.5f);
+        Assert.Equal((3, 10f, 10f), (one.l, one.m, one.c));
     }
 
     [Fact]

@@ -233,7 +233,7 @@ public class SceneControl : MonoBehaviour
         bool isSatisfyStroyRequirement = false;
         if (pawnS.isStoryShown)
         {
-            if (StoryManager.ins.stories.Count < pawnS.storyIdx - 1
+            if (pawnS.storyIdx + 1 < StoryManager.ins.stories.Count
                 && StoryManager.ins.stories[pawnS.storyIdx + 1].requirement.IsSatisfiedBy(pawnS))
             {
                 pawnS.storyIdx++;
@@ -269,7 +269,7 @@ public class SceneControl : MonoBehaviour
             }, 0, 1, 1f);
         }
 
-        AsyncOperation loadSceneOperation = null;
+        AsyncOperation loadSceneOperation = SceneManager.LoadSceneAsync(_stagePath);
         while (!loadSceneOperation.isDone)
         {
             r.img_progressBar.fillAmount = loadSceneOperation.progress;

@@ -40,6 +40,10 @@ public class LockOnMark : MonoBehaviour
 
     private void Start()
     {
+        line_circle = new GameObject("line_circle").AddComponent<JLine_circle>();
+        JMethod.AttachTo(line_circle.gameObject, root_lockOnMark, Vector3.zero);
+        line_lockOn = new GameObject("line_lockOn").AddComponent<JLine_triangle>();
+        JMethod.AttachTo(line_lockOn.gameObject, root_lockOnMark, Vector3.zero);
     }
 
     public void Activate(UiMark _uiMark)

@@ -186,6 +186,9 @@ public class PawnSelector : MonoBehaviour
     {
         Jui.ins.ShowInputField("aaa", InputField.ContentType.Alphanumeric, 3, 10, (str) =>
         {
+            Pawn pawn = ins_pawns[idx_ctrlToBeCreated];
+            User.ins.s.pawnSs.Add(new PawnS { name = str, lv = pawn.s.lv, statSs = pawn.s.statSs.ConvertAll(x => (StatS)x.Clone()) });
+            User.ins.SaveAllAndSync();
             pn_pawnCreate.SetActive(false);
             root_3d.gameObject.SetActive(false);
             ShowPawnSelect(Mode.Select, User.ins.s.pawnSs);

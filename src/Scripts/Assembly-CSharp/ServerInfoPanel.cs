@@ -13,16 +13,16 @@ public class ServerInfoPanel : MonoBehaviour
     private IEnumerator IEnum_update()
     {
 
-        string title = JLang.Get("접속현황 >>", "Status >>");
+        string title = JLang.Get("Status >>", "접속현황 >>");
 
         while (true)
         {
 
             if (PhotonNetwork.insideLobby)
             {
-                string t0 = JLang.Get("총 접속자수 : ", "Player in Server : ");
+                string t0 = JLang.Get("Player in Server : ", "총 접속자수 : ");
 
-                string t1 = JLang.Get("게임중 플레이어 : ", "Player on Gaming : ");
+                string t1 = JLang.Get("Player on Gaming : ", "게임중 플레이어 : ");
 
                 string t2 = "Sever : " + PhotonHandler.BestRegionCodeInPreferences.ToString();
 
@@ -30,7 +30,7 @@ public class ServerInfoPanel : MonoBehaviour
             }
             else
             {
-                txt_info.text = title + "\n" + JLang.Get("접속중지", "Disconnected");
+                txt_info.text = title + "\n" + JLang.Get("Disconnected", "접속중지");
             }
 
 

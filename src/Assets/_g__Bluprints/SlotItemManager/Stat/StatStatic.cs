@@ -276,6 +276,23 @@ public static class StatStatic
 
     public static void ApplyLvAndCondition(this StatS _stat, int _lv, float _condition)
     {
+        _stat.l = _lv;
+        _stat.m = _stat.r.i + ((int)_stat.r.f * (_stat.l - 1));
+        switch (_stat.t)
+        {
+            case StatType.Hp:
+            case StatType.Mp:
+            case StatType.Stamina:
+            case StatType.Condition:
+                break;
+            default:
+                _stat.c = _stat.m; break;
+        }
 
+        if (_stat.t != StatType.Condition)
+        {
+            _stat.m = (int)(_stat.m * Mathf.Lerp(0.5f, 1f, _condition));
+            _stat.c = Mathf.Min(_stat.c, _stat.m);
+        }
     }
 }
