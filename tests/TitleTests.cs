@@ -135,4 +135,14 @@ public class TitleTests : GameTest
         Assert.False(scene.pn_create.activeInHierarchy);
         Assert.Equal(new[] { "Alice" }, Names());
     }
+
+    [Fact]
+    public void J12_type_infos_give_names_colours_and_icons()
+    {
+        SlotTypeInfo slot = Slot.Type.WeaponA.GetInfo();
+        Assert.Equal(("Small Weapon", "소형무기", true), (slot.name.en, slot.name.ko, slot.isShortcutAvailable));
+        Assert.Equal(new Color(0, 0, 1), Grade.Rare.GetInfo().color);
+        Assert.Equal("장비", Thing.Type.Equipment.GetInfo().name.ko);
+        Assert.NotNull(SlotItemManager.ins.GetThingTypeInfo(Thing.Type.Equipment).icon);
+    }
 }
