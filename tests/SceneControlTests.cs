@@ -69,7 +69,7 @@ public class SceneControlTests : GameTest
         Assert.Equal("둘", r.txt_stroy.text);
         Loop.Run(4);
         Assert.False(r.cg_stroy.gameObject.activeSelf);
-        Assert.Equal((true, 1), (pawnS.isStoryShown, pawnS.storyIdx));
+        Assert.Equal((true, 0), (pawnS.isStoryShown, pawnS.storyIdx));
     }
 
     [Fact]
@@ -94,6 +94,7 @@ public class SceneControlTests : GameTest
         Assert.Equal(new[] { stage.sound_ambient.aClip }, sc.aSources[1].played);
         Assert.Equal(1, sc.aSources[0].volume);
         Assert.False(r.cv.gameObject.activeSelf);
+        Assert.Equal(1, pawnS.storyIdx);
     }
 
     [Fact]

@@ -187,7 +187,6 @@ public class SceneControl : MonoBehaviour
         r.cg_stroy.gameObject.SetActive(false);
 
         User.ins.s.pawnSs[0].isStoryShown = true;
-        User.ins.s.pawnSs[0].storyIdx += 1;
     }
 
     public void ToLobby()
