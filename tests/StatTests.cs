@@ -94,9 +94,9 @@ public class StatTests : GameTest
         Assert.Equal((14f, 14f), (str.m, str.c));
         Assert.Equal((110f, 50f), (hp.m, hp.c));
 
-        var one = new StatS { t = StatType.Str, r = R(StatType.Str, 10, 2) };
+        var one = new StatS { t = StatType.Str, r = R(StatType.Str, 10, 2.5f) };
         one.ApplyLvAndCondition(3, 0.5f);
-        Assert.Equal((3, 10f, 10f), (one.l, one.m, one.c));
+        Assert.Equal((3, 11.25f, 11.25f), (one.l, one.m, one.c));
     }
 
     [Fact]
@@ -105,10 +105,12 @@ public class StatTests : GameTest
         var str = new StatS { t = StatType.Str, l = 3, r = R(StatType.Str, 10, 2) };
         var hp = new StatS { t = StatType.Hp, l = 2, c = 50, r = R(StatType.Hp, 100, 10) };
         var condition = new StatS { t = StatType.Condition, c = 50, r = R(StatType.Condition, 100) };
+        var crt = new StatS { t = StatType.CrtChance, l = 3, r = R(StatType.CrtChance, 0.05f, 0.01f) };
         var price = new StatS { t = StatType.Price, r = R(StatType.Price, 100, 2) };
-        new List<StatS> { str, hp, condition }.ApplyLvAndCondition(price, new List<Mastery> { Mastery.Warrior });
+        new List<StatS> { str, hp, condition, crt }.ApplyLvAndCondition(price, new List<Mastery> { Mastery.Warrior });
         Assert.Equal((21f, 21f), (str.m, str.c));
         Assert.Equal((165f, 50f), (hp.m, hp.c));
         Assert.Equal((100f, 50f), (condition.m, condition.c));
+        Assert.Equal(0.0525f, crt.m, 0.0001f);
     }
 }

@@ -206,7 +206,7 @@ public static class StatStatic
         for(int i=0; i<_stats.Count; i++)
         {
             StatS stat = _stats[i];
-            stat.m = stat.r.i + ((int)stat.r.f * (stat.l - 1));
+            stat.m = stat.r.i + (stat.r.f * (stat.l - 1));
             switch(stat.t)
             {
                 case StatType.Hp:
@@ -266,7 +266,7 @@ public static class StatStatic
                 {
                     case StatType.Condition: break;
                     default:
-                        stat.m = (int)(stat.m * mainCondition);
+                        stat.m = stat.m * mainCondition;
                         stat.c = Mathf.Min(stat.c, stat.m);
                         break;
                 }
@@ -277,7 +277,7 @@ public static class StatStatic
     public static void ApplyLvAndCondition(this StatS _stat, int _lv, float _condition)
     {
         _stat.l = _lv;
-        _stat.m = _stat.r.i + ((int)_stat.r.f * (_stat.l - 1));
+        _stat.m = _stat.r.i + (_stat.r.f * (_stat.l - 1));
         switch (_stat.t)
         {
             case StatType.Hp:
@@ -291,7 +291,7 @@ public static class StatStatic
 
         if (_stat.t != StatType.Condition)
         {
-            _stat.m = (int)(_stat.m * Mathf.Lerp(0.5f, 1f, _condition));
+            _stat.m = _stat.m * Mathf.Lerp(0.5f, 1f, _condition);
             _stat.c = Mathf.Min(_stat.c, _stat.m);
         }
     }
