@@ -90,7 +90,9 @@ public class UiAniTests : GameTest
         Loop.Set(on, "isStartOnStart", true);
         UiEffectController off = new GameObject("off").AddComponent<UiEffectController>();
         Loop.Set(off, "uiEffect", effect);
+        UiEffectController placed = Object.Instantiate(on);
         Loop.Frame();
+        Assert.Equal(2, placed.GetComponentsInChildren<Image>().Length);
         Assert.Equal(2, on.GetComponentsInChildren<Image>().Length);
         Assert.Empty(off.GetComponentsInChildren<Image>());
         Assert.False(off.enabled);

@@ -6,7 +6,7 @@ public class UiEffectController : MonoBehaviour
     [SerializeField]
     bool isStartOnStart;
 
-    [SerializeField]
+    [SerializeReference]
     UiEffect uiEffect;
 
     Transform tr;
@@ -40,6 +40,7 @@ public class UiEffectController : MonoBehaviour
         {
 
         }
+        [System.Serializable]
         public class Emphasize : UiEffect
         {
             [SerializeField]
