@@ -45,7 +45,7 @@ public class Jui : MonoBehaviour
         {
             return;
         }
-        if (inputField.contentType == InputField.ContentType.Alphanumeric && !str.All(char.IsAsciiLetterOrDigit))
+        if (inputField.contentType == InputField.ContentType.Alphanumeric && !str.All(c => c < 128 && char.IsLetterOrDigit(c)))
         {
             return;
         }
