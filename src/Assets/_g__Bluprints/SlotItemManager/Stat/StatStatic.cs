@@ -206,7 +206,7 @@ public static class StatStatic
         for(int i=0; i<_stats.Count; i++)
         {
             StatS stat = _stats[i];
-            stat.m = stat.r.i + (stat.r.f * (stat.l - 1));
+            stat.m = JMethod.GetArithmeticSequence(stat.r.i, stat.r.f, stat.l);
             switch(stat.t)
             {
                 case StatType.Hp:
@@ -277,7 +277,7 @@ public static class StatStatic
     public static void ApplyLvAndCondition(this StatS _stat, int _lv, float _condition)
     {
         _stat.l = _lv;
-        _stat.m = _stat.r.i + (_stat.r.f * (_stat.l - 1));
+        _stat.m = JMethod.GetArithmeticSequence(_stat.r.i, _stat.r.f, _stat.l);
         switch (_stat.t)
         {
             case StatType.Hp:
