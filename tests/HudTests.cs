@@ -6,7 +6,7 @@ using Xunit;
 public class HudTests : GameTest
 {
     [Fact]
-    public void J17_server_panel_writes_the_lobby_status_every_two_seconds()
+    public void Server_panel_writes_the_lobby_status_every_two_seconds()
     {
         ServerInfoPanel panel = new GameObject("panel").AddComponent<ServerInfoPanel>();
         panel.txt_info = panel.gameObject.AddComponent<Text>();
@@ -43,7 +43,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J18_lock_on_counts_up_with_beeps_and_locks_the_target_in_view()
+    public void Lock_on_counts_up_with_beeps_and_locks_the_target_in_view()
     {
         (LockOnMark lockOn, Actor actor, Text txt) = LockOnRig();
         Loop.Run(1);
@@ -73,7 +73,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J19_alarm_blinks_and_plays_every_two_seconds_until_turned_off()
+    public void Alarm_blinks_and_plays_every_two_seconds_until_turned_off()
     {
         AudioSource aSource = new TitleScene().jui.aSource;
         var go = new GameObject("alarm");
@@ -92,7 +92,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J20_buff_icons_count_down_under_pn_buffs_and_remove_themselves()
+    public void Buff_icons_count_down_under_pn_buffs_and_remove_themselves()
     {
         var ui = new GameObject("ui");
         ui.SetActive(false);

@@ -16,7 +16,7 @@ public class SceneControlTests : GameTest
     }
 
     [Fact]
-    public void J6_ChangeScene_disconnects_shows_the_mini_loading_then_loads_after_the_delay()
+    public void ChangeScene_disconnects_shows_the_mini_loading_then_loads_after_the_delay()
     {
         PhotonNetwork.connected = true;
         sc.ChangeScene("2_lobby", 0.5f);
@@ -30,7 +30,7 @@ public class SceneControlTests : GameTest
     }
 
     [Fact]
-    public void J7_fade_screen_shows_a_tip_and_fades_in_then_out_and_hides()
+    public void Fade_screen_shows_a_tip_and_fades_in_then_out_and_hides()
     {
         sc.ToggleFadeScreen(true);
         Assert.StartsWith("Tip: ", r.txt_gameTip.text);
@@ -46,7 +46,7 @@ public class SceneControlTests : GameTest
     }
 
     [Fact]
-    public void J8_mini_loading_shows_its_message_or_hides()
+    public void Mini_loading_shows_its_message_or_hides()
     {
         sc.ToggleLodingUiMini(true, "Wait");
         Assert.Equal("Wait", r.txt_loadingMiniMsg.text);
@@ -56,7 +56,7 @@ public class SceneControlTests : GameTest
     }
 
     [Fact]
-    public void J9_story_shows_each_line_in_turn_then_marks_the_character()
+    public void Story_shows_each_line_in_turn_then_marks_the_character()
     {
         var pawnS = new PawnS { name = "Alice" };
         User.ins.s.pawnSs.Add(pawnS);
@@ -73,7 +73,7 @@ public class SceneControlTests : GameTest
     }
 
     [Fact]
-    public void J10_SetBg_plays_the_next_story_then_loads_the_stage_and_its_sound()
+    public void SetBg_plays_the_next_story_then_loads_the_stage_and_its_sound()
     {
         var pawnS = new PawnS { name = "Alice", isStoryShown = true };
         User.ins.s.pawnSs.Add(pawnS);
@@ -115,7 +115,7 @@ public class SceneControlTests : GameTest
     }
 
     [Fact]
-    public void J11_progress_text_adds_a_line_to_the_loading_screen()
+    public void Progress_text_adds_a_line_to_the_loading_screen()
     {
         sc.SetProgressText("Connecting");
         sc.SetProgressText("Loading");

@@ -7,7 +7,7 @@ public class StatTests : GameTest
     static StatR R(StatType _t, float _i, float _f = 0) => new StatR { t = _t, i = _i, f = _f };
 
     [Fact]
-    public void J13_InitStatSs_makes_an_items_stats_from_its_reference_stats()
+    public void InitStatSs_makes_an_items_stats_from_its_reference_stats()
     {
         var siS = new SlotItemS
         {
@@ -52,7 +52,7 @@ public class StatTests : GameTest
     [InlineData(StatType.Hp, 100, 0, 120, "HP : 100 (+20) ")]
     [InlineData(StatType.Hp, 100, 0, 90, "HP : 100 (-10) ")]
     [InlineData(StatType.Hp, 100, 0, 100, "HP : 100 ")]
-    public void J14_GetStatString_shows_each_kind_with_its_gain_or_loss(StatType _t, float _i, float _m, float _c, string _expected)
+    public void GetStatString_shows_each_kind_with_its_gain_or_loss(StatType _t, float _i, float _m, float _c, string _expected)
     {
         var stat = new StatS { t = _t, m = _m, c = _c, r = R(_t, _i) };
         Assert.Equal(_expected, stat.GetStatString(2));
@@ -70,7 +70,7 @@ public class StatTests : GameTest
     }
 
     [Fact]
-    public void J15_Get_finds_a_stat_by_type_in_StatS_and_StatR_lists()
+    public void Get_finds_a_stat_by_type_in_StatS_and_StatR_lists()
     {
         var statSs = new List<StatS> { new StatS { t = StatType.Hp }, new StatS { t = StatType.Str } };
         var statRs = new List<StatR> { R(StatType.Hp, 1), R(StatType.Str, 2) };
@@ -84,7 +84,7 @@ public class StatTests : GameTest
     }
 
     [Fact]
-    public void J16_ApplyLvAndCondition_prices_by_level_and_levels_each_stat()
+    public void ApplyLvAndCondition_prices_by_level_and_levels_each_stat()
     {
         var price = new StatS { t = StatType.Price, l = 3, r = R(StatType.Price, 100, 2) };
         var str = new StatS { t = StatType.Str, l = 3, r = R(StatType.Str, 10, 2) };

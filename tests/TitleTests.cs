@@ -15,7 +15,7 @@ public class TitleTests : GameTest
     string[] Names() => System.Array.ConvertAll(scene.liRoot.GetComponentsInChildren<Text>(), x => x.text);
 
     [Fact]
-    public void J1_title_shows_the_start_button_once_its_scene_is_loaded()
+    public void Title_shows_the_start_button_once_its_scene_is_loaded()
     {
         Loop.Frame();
         Assert.True(scene.img_loading.activeSelf);
@@ -26,7 +26,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J2_start_opens_the_browser_for_a_new_user_and_the_list_for_one_with_characters()
+    public void Start_opens_the_browser_for_a_new_user_and_the_list_for_one_with_characters()
     {
         scene.title.OnClick_start();
         Loop.Frame();
@@ -39,7 +39,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J3_character_list_shows_an_entry_a_character_titled_by_mode()
+    public void Character_list_shows_an_entry_a_character_titled_by_mode()
     {
         User.ins.s.pawnSs = new List<PawnS> { new PawnS { name = "Alice" }, new PawnS { name = "Bob" } };
         scene.selector.ShowPawnSelect(PawnSelector.Mode.Select, User.ins.s.pawnSs);
@@ -69,7 +69,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J4_creation_browser_shows_one_reference_pawn_at_a_time()
+    public void Creation_browser_shows_one_reference_pawn_at_a_time()
     {
         scene.selector.TryAddNewCharacter();
         Loop.Frame();
@@ -89,7 +89,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J5_create_character_adds_the_pawn_on_show_under_the_typed_name_and_saves_it()
+    public void Create_character_adds_the_pawn_on_show_under_the_typed_name_and_saves_it()
     {
         scene.title.OnClick_start();
         Loop.Frame();
@@ -137,7 +137,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J12_type_infos_give_names_colours_and_icons()
+    public void Type_infos_give_names_colours_and_icons()
     {
         SlotTypeInfo slot = Slot.Type.WeaponA.GetInfo();
         Assert.Equal(("Small Weapon", "소형무기", true), (slot.name.en, slot.name.ko, slot.isShortcutAvailable));

@@ -14,7 +14,7 @@ public class UiAniTests : GameTest
     static AnimationCurve Rise => AnimationCurve.Linear(0, 0, 1, 1);
 
     [Fact]
-    public void J21_UiAniColorChanger_moves_the_colour_within_its_hsv_range()
+    public void UiAniColorChanger_moves_the_colour_within_its_hsv_range()
     {
         UiAniColorChanger changer = Ui<UiAniColorChanger>();
         Loop.Set(changer, "varH", new MinMax { min = 0.5f, max = 0.5f });
@@ -25,7 +25,7 @@ public class UiAniTests : GameTest
     }
 
     [Fact]
-    public void J21_UiAniFadeInAndOut_repeats_its_alpha_curve()
+    public void UiAniFadeInAndOut_repeats_its_alpha_curve()
     {
         UiAniFadeInAndOut fade = Ui<UiAniFadeInAndOut>();
         fade.alphaCurve = Rise;
@@ -36,7 +36,7 @@ public class UiAniTests : GameTest
     }
 
     [Fact]
-    public void J21_UiAniImageEmphasize_grows_copies_of_the_image_while_on_screen()
+    public void UiAniImageEmphasize_grows_copies_of_the_image_while_on_screen()
     {
         UiAniImageEmphasize emphasize = Ui<UiAniImageEmphasize>();
         emphasize.curve_forTween = Rise;
@@ -51,7 +51,7 @@ public class UiAniTests : GameTest
     }
 
     [Fact]
-    public void J21_UiAniRotation_turns_at_its_angular_velocity()
+    public void UiAniRotation_turns_at_its_angular_velocity()
     {
         UiAniRotation rotation = Ui<UiAniRotation>();
         rotation.angVel = new Vector3(0, 0, 90);
@@ -60,7 +60,7 @@ public class UiAniTests : GameTest
     }
 
     [Fact]
-    public void J21_UiAniUpAndDown_moves_along_its_curve()
+    public void UiAniUpAndDown_moves_along_its_curve()
     {
         UiAniUpAndDown upAndDown = Ui<UiAniUpAndDown>();
         upAndDown.curve = Rise;
@@ -69,7 +69,7 @@ public class UiAniTests : GameTest
     }
 
     [Fact]
-    public void J21_UiGloss_slides_between_its_positions()
+    public void UiGloss_slides_between_its_positions()
     {
         UiGloss gloss = Ui<UiGloss>();
         Loop.Set(gloss, "curve", Rise);
@@ -80,7 +80,7 @@ public class UiAniTests : GameTest
     }
 
     [Fact]
-    public void J21_UiEffectController_emphasize_adds_copies_of_its_image_when_started_on_start()
+    public void UiEffectController_emphasize_adds_copies_of_its_image_when_started_on_start()
     {
         Image img = new GameObject("img").AddComponent<Image>();
         var effect = new UiEffectController.UiEffect.Emphasize();
