@@ -70,7 +70,7 @@ public static class StatStatic
         return updatedStatSs;
     }
 
-    public static string GetStatString(this StatS stat, int _quantity = 1, System.Collections.Generic.Dictionary<StatType, StatRef> _statRefs = null)
+    public static string GetStatString(this StatS stat, int _quantity = 1, Dictionary<StatType, StatRef> _statRefs = null)
     {
         StatRef statRef = null;
         if (_statRefs != null && _statRefs.ContainsKey(stat.t))
@@ -233,7 +233,7 @@ public static class StatStatic
                         StatS stat = _stats.Get(pair.Key);
                         if(stat != null)
                         {
-                            stat.m *= (int)pair.Value;
+                            stat.m *= pair.Value;
                             switch (pair.Key)
                             {
                                 case StatType.Condition:
