@@ -8,7 +8,7 @@ public class LockOnMark : MonoBehaviour
     private Transform root_lockOnMark;
     [SerializeField]
     private Text txt_lockOnInfo;
-    public LockOnMark.State state;
+    public State state;
     private UiMark trackingUiMark;
     public static List<UiMark> uiMark_enemies = new List<UiMark>();
     public static Actor lockedOnActor;
@@ -25,11 +25,11 @@ public class LockOnMark : MonoBehaviour
     {
         get
         {
-            return this._progress;
+            return _progress;
         }
         set
         {
-            this._progress = value;
+            _progress = value;
         }
     }
 
@@ -48,10 +48,10 @@ public class LockOnMark : MonoBehaviour
 
     public void Activate(UiMark _uiMark)
     {
-        state = LockOnMark.State.Activated;
+        state = State.Activated;
         trackingUiMark = _uiMark;
-        progress = 0.0f;
-        t = 0.0f;
+        progress = 0;
+        t = 0;
         line_circle.SetWidth(0.1f);
         line_lockOn.SetWidth(0.15f);
 
