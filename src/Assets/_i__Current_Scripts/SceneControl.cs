@@ -164,8 +164,7 @@ public class SceneControl : MonoBehaviour
         {
             t = 0;
             cr_txtStroy.SetAlpha(0);
-            string str = JLang.ToStr(_jLangDatas[idx]);
-            r.txt_stroy.text = str;
+            r.txt_stroy.text = JLang.ToStr(_jLangDatas[idx]);
             while (t < 1f)
             {
                 t += Time.deltaTime;
