@@ -20,13 +20,13 @@ public class ServerInfoPanel : MonoBehaviour
 
             if (PhotonNetwork.insideLobby)
             {
-                string t0 = JLang.Get("Player in Server : ", "총 접속자수 : ");
+                string txtPlayers = JLang.Get("Player in Server : ", "총 접속자수 : ");
 
-                string t1 = JLang.Get("Player on Gaming : ", "게임중 플레이어 : ");
+                string txtPlayersInRooms = JLang.Get("Player on Gaming : ", "게임중 플레이어 : ");
 
-                string t2 = "Sever : " + PhotonHandler.BestRegionCodeInPreferences.ToString();
+                string txtServer = "Sever : " + PhotonHandler.BestRegionCodeInPreferences.ToString();
 
-                txt_info.text = title + "\n" + t0 + PhotonNetwork.countOfPlayers + "\n" + t1 + PhotonNetwork.countOfPlayersInRooms + "\n" + t2;
+                txt_info.text = title + "\n" + txtPlayers + PhotonNetwork.countOfPlayers + "\n" + txtPlayersInRooms + PhotonNetwork.countOfPlayersInRooms + "\n" + txtServer;
             }
             else
             {
